@@ -7,6 +7,12 @@ public enum Teams {
 	Oponent = 2
 }
 
+public enum btn_Status {
+
+	Next ,
+	Back
+}
+
 [System.Serializable]
 public class FlagSelector : MonoBehaviour {
 

@@ -70,7 +70,7 @@ public class menu_play_back : MonoBehaviour {
 
 		if (Application.platform == RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Escape)){
 			
-			menubtns.is_child_window_show = false;
+			mainmenu.is_child_window_show = false;
 			Setting_window.active = false;
 				
 		}
