@@ -61,7 +61,6 @@ public class mainmenu : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		// Touch input pattern
 		foreach (Touch motion in Input.touches) {
 			
 			if (motion.phase == TouchPhase.Began && btn_gui.HitTest( motion.position ))
@@ -71,7 +70,7 @@ public class mainmenu : MonoBehaviour {
 			
 			if (motion.phase == TouchPhase.Ended )
 				{
-					if( btn_gui.HitTest( motion.position ) && !is_child_window_show && !is_child_window_show )
+					if( btn_gui.HitTest( motion.position ) && !is_child_window_show )
 						StartCoroutine(action_up());
 					btn_gui.texture = btn_nrml_txture;
 					
@@ -275,7 +274,7 @@ public class mainmenu : MonoBehaviour {
 
 
 
-	public virtual System.Collections.IEnumerator reset() {
+	public virtual IEnumerator reset() {
 		yield return new WaitForSeconds(0.2f);
 		is_child_window_show = false;
 	}
