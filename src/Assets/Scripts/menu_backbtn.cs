@@ -136,12 +136,7 @@ public class menu_play_back : MonoBehaviour {
 	}
 
 	public virtual bool IsMobile () {
-		
-		bool is_mobile = Application.platform == RuntimePlatform.IPhonePlayer;
-		
-		if (!is_mobile) {
-			is_mobile = Application.platform == RuntimePlatform.Android;
-		}
-		return is_mobile;
+
+		return Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android;
 	}
 }
