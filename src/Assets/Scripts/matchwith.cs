@@ -18,10 +18,10 @@ public class matchwith1 : MonoBehaviour {
 	public Texture2D[] match_status;
 	public static int p_flage_no;
 	public static int op_flage_no;
-	private int group1;
-	private int group2;
-	private int group3;
-	private int group4;
+	private int oponent_group1;
+	private int oponent_group2;
+	private int oponent_semifinal;
+	private int oponent_final;
 
 	public virtual void Start () {
 
@@ -34,19 +34,19 @@ public class matchwith1 : MonoBehaviour {
 		PlayerPrefs.SetInt("playerteam",PlayerPrefs.GetInt("player_tournament"));
 		p_flage_no = PlayerPrefs.GetInt("player_tournament");
 		
-		group1 = PlayerPrefs.GetInt("oponent__group1");
-		group2 = PlayerPrefs.GetInt("oponent__group2");
-		group3 = PlayerPrefs.GetInt("oponent__semifinal");
-		group4 = PlayerPrefs.GetInt("oponent__final");
+		oponent_group1 = PlayerPrefs.GetInt("oponent__group1");
+		oponent_group2 = PlayerPrefs.GetInt("oponent__group2");
+		oponent_semifinal = PlayerPrefs.GetInt("oponent__semifinal");
+		oponent_final = PlayerPrefs.GetInt("oponent__final");
 
-		Debug.Log("oponeent  = " + group1 + group2 + group3 + group4);
+		Debug.Log("oponeent  = " + oponent_group1 + oponent_group2 + oponent_semifinal + oponent_final);
 
 		for (int k = 0; k < 4; k++){
 			playerflages_guitexture[k].texture = flages_texture2d[p_flage_no];
 			player_team_text[k].text = teams_name[p_flage_no];
 		}
 
-		int[] opponents = { group1, group2, group3, group4 };
+		int[] opponents = { oponent_group1, oponent_group2, oponent_semifinal, oponent_final };
 
 		for (int k = 0; k < 4; k++){
 			oppontflages_guitexture[k].texture = flages_texture2d[opponents[k]];
@@ -101,30 +101,30 @@ public class matchwith1 : MonoBehaviour {
 		while (p_flage_no == op_flage_no)
 			op_flage_no = UnityEngine.Random.Range(0,9);
 		PlayerPrefs.SetInt("oponent__group1",op_flage_no);
-		group1 = op_flage_no;
+		oponent_group1 = op_flage_no;
 		
 		op_flage_no = UnityEngine.Random.Range(0,9);
 		
-		while (p_flage_no == op_flage_no || op_flage_no == group1)
+		while (p_flage_no == op_flage_no || op_flage_no == oponent_group1)
 			op_flage_no = UnityEngine.Random.Range(0,9);
 		PlayerPrefs.SetInt("oponent__group2",op_flage_no);
-		group2 = op_flage_no;
+		oponent_group2 = op_flage_no;
 	//-----------------------------------------------------------------//
 		op_flage_no = UnityEngine.Random.Range(0,9);
 
-		while (p_flage_no == op_flage_no || op_flage_no == group1 || op_flage_no == group2 )
+		while (p_flage_no == op_flage_no || op_flage_no == oponent_group1 || op_flage_no == oponent_group2 )
 			op_flage_no = UnityEngine.Random.Range(0,9);
 		PlayerPrefs.SetInt("oponent__semifinal",op_flage_no);
-		group3 = op_flage_no;
+		oponent_semifinal = op_flage_no;
 	//-----------------------------------------------------------------//
 
 		op_flage_no = UnityEngine.Random.Range(0,9);
 
-		while (p_flage_no == op_flage_no || op_flage_no == group1 
-		       || op_flage_no == group2|| op_flage_no == group3 )
+		while (p_flage_no == op_flage_no || op_flage_no == oponent_group1 
+		       || op_flage_no == oponent_group2|| op_flage_no == oponent_semifinal )
 			op_flage_no = UnityEngine.Random.Range(0,9);
 		PlayerPrefs.SetInt("oponent__final",op_flage_no);
-		group4 = op_flage_no;
+		oponent_final = op_flage_no;
 		
 		
 		PlayerPrefs.SetInt("player_tournament",p_flage_no);
