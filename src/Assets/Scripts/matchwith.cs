@@ -64,11 +64,11 @@ public class matchwith1 : MonoBehaviour {
 		for (i = 0; i < Status; i++){
 			
 			checkBox[i].active = true;
-			if (PlayerPrefs.GetInt("player_win" + i) == 1) {
+			if (PlayerPrefs.GetInt("player_win" + i) == (int)Teams.Player) {
 				
 				Status_winer[i].text = teams_name[p_flage_no] + " Win";
 				
-			} else if (PlayerPrefs.GetInt("player_win" + i) == 2){
+			} else if (PlayerPrefs.GetInt("player_win" + i) == (int)Teams.Oponent){
 				
 				Status_winer[i].text = winner_team_name[i] + " Win";
 			} else {
